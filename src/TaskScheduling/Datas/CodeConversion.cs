@@ -1,0 +1,6 @@
+namespace Ixlezo.TaskScheduling.Datas;
+
+public class CodeConversion
+{
+    public int Id { get; set; }
+}

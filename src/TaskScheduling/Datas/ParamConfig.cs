@@ -1,0 +1,6 @@
+namespace Ixlezo.TaskScheduling.Datas;
+
+public class ParamConfig
+{
+    public int Id { get; set; }
+}

@@ -1,0 +1,7 @@
+using Volo.Abp.EntityFrameworkCore;
+
+namespace Ixlezo.TaskScheduling.EntityFrameworkCore;
+
+public interface ITaskSchedulingDbContext : IEfCoreDbContext
+{
+}

@@ -1,0 +1,6 @@
+namespace Ixlezo.TaskScheduling.Tasks;
+
+public class ParamConfigTask
+{
+    public int Id { get; set; }
+}

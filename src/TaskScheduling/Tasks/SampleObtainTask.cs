@@ -1,0 +1,6 @@
+namespace Ixlezo.TaskScheduling.Tasks;
+
+public class SampleObtainTask
+{
+    public int Id { get; set; }
+}

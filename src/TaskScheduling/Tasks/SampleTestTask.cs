@@ -1,0 +1,22 @@
+using System;
+
+namespace Ixlezo.TaskScheduling.Tasks;
+
+public class SampleTestTask
+{
+    public int Id { get; set; }
+
+    public string SampleCode { get; set; }
+
+    public string TestCode { get; set; }
+
+    public string BottomCode { get; set; }
+
+    public string SampleType { get; set; }
+
+    public DateTime TaskAssgnTime { get; set; }
+
+    public DateTime LastOperTime { get; set; }
+
+    public string ExecStas { get; set; }
+}
