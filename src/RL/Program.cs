@@ -18,7 +18,7 @@ public class Program
             await scope.ServiceProvider.GetRequiredService<RLWebDbContext>().Database.EnsureCreatedAsync();
 
             var repository = scope.ServiceProvider.GetRequiredService<SamplePreparationRecDapperRepository>();
-            foreach (var machineCode in await repository.GetAllPersonNamesAsync())
+            foreach (var machineCode in await repository.GetAllMachineCodesAsync())
             {
                 Console.WriteLine(machineCode);
             }

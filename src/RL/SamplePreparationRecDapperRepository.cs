@@ -16,7 +16,7 @@ public class SamplePreparationRecDapperRepository : DapperRepository<RLWebDbCont
 
  }
 
- public virtual async Task<List<string>> GetAllPersonNamesAsync()
+ public virtual async Task<List<string>> GetAllMachineCodesAsync()
  {
   var dbConnection = await GetDbConnectionAsync().ConfigureAwait(false);
   // Passing the ambient transaction keeps this query inside the current unit of work, so it sees

@@ -8,7 +8,7 @@ namespace Ixlezo.RL.Tests;
 public class SamplePreparationRecDapperRepositoryTests
 {
     [Fact]
-    public async Task GetAllPersonNamesAsync_sees_machine_codes_saved_in_the_open_transaction()
+    public async Task GetAllMachineCodesAsync_sees_machine_codes_saved_in_the_open_transaction()
     {
         using var application = await RLWebModuleTests.StartAsync();
         using var scope = application.ServiceProvider.CreateScope();
@@ -20,7 +20,7 @@ public class SamplePreparationRecDapperRepositoryTests
         await dbContext.SaveChangesAsync();
 
         var machineCodes = await scope.ServiceProvider.GetRequiredService<SamplePreparationRecDapperRepository>()
-            .GetAllPersonNamesAsync();
+            .GetAllMachineCodesAsync();
 
         Assert.Equal(new[] { "M1", "M2" }, machineCodes);
     }
