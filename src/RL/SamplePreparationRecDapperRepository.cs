@@ -37,11 +37,9 @@ public class SamplePreparationRecDapperRepository : DapperRepository<RLWebDbCont
 
   // The update has no WHERE clause, so every People row gets the same name; the returned count is
   // the number of rows changed, zero on an empty table.
-  var rowCount = await dbConnection.ExecuteAsync(
+  return await dbConnection.ExecuteAsync(
    "update People set Name = @NewName",
    new { NewName = name },
    dbTransaction).ConfigureAwait(false);
-
-  return rowCount;
  }
 }
